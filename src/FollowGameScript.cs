@@ -243,6 +243,8 @@ public class FollowGameScript : MonoBehaviour
 	IEnumerator next_question()
 	{
 		// The 1 s pause keeps the green taps visible before reset_girdbox paints the grid black.
+		// The boxes are off during it, so the finished sequence cannot be tapped and scored again.
+		enable_or_disable_boxes(false);
 		yield return new WaitForSeconds(1f);
 		position++;
 		playing_index = 0;
@@ -300,6 +302,8 @@ public class FollowGameScript : MonoBehaviour
 	/// </summary>
 	IEnumerator GameEnd()
 	{
+		// The boxes go off at the first wrong tap, so further taps cannot cost points again.
+		enable_or_disable_boxes(false);
         Ads_Script.current.ShowFullScreenAd();
         StartScreen.wrong.Play();
         yield return new WaitForSeconds(0.7f);

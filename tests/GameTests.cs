@@ -149,6 +149,9 @@ public class GameTests
             foreach (int k in order)
                 Host.Run("box" + (k + 1) + "_click");
             Assert.All(order, k => Assert.Equal(Color.green, Box(k)));
+            if (round == 1)
+                foreach (int k in order)
+                    Host.Run("box" + (k + 1) + "_click");
             Host.Run("wait 1.1");
             Assert.Equal((round * 10).ToString(), Text("score"));
             Assert.Equal(round.ToString(), Text("correct"));
@@ -166,6 +169,7 @@ public class GameTests
 
         Host.Run("box" + (wrong + 1) + "_click");
         Assert.Equal(Color.red, Box(wrong));
+        Host.Run("box" + (Enumerable.Range(0, 9).Last(k => k != order[0]) + 1) + "_click");
         Assert.Equal("-5", Text("score"));
         Assert.False(Host.Find("Panel").activeSelf);
 
