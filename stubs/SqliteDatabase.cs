@@ -30,7 +30,7 @@ public class SqliteDatabase
             {
                 var row = new DataRow();
                 for (int i = 0; i < reader.FieldCount; i++)
-                    row[reader.GetName(i)] = reader.GetValue(i) is long number ? (int)number : reader.GetValue(i);
+                    row[reader.GetName(i)] = reader.GetValue(i) switch { long number => (int)number, var value => value };
                 table.Rows.Add(row);
             }
         } while (reader.NextResult());
