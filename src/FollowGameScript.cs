@@ -201,12 +201,12 @@ public class FollowGameScript : MonoBehaviour
 
 	void load_question_in_ui()
 	{
-		reset_girdbox();
+		reset_gridbox();
 		choose_indexes();
 		StopCoroutine("next_question");
 	}
 
-	void reset_girdbox()
+	void reset_gridbox()
 	{
 		selected_indexes.Clear();
 		for (int k = 0; k < 9; k++)
@@ -242,7 +242,7 @@ public class FollowGameScript : MonoBehaviour
 
 	IEnumerator next_question()
 	{
-		// The 1 s pause keeps the green taps visible before reset_girdbox paints the grid black.
+		// The 1 s pause keeps the green taps visible before reset_gridbox paints the grid black.
 		// The boxes are off during it, so the finished sequence cannot be tapped and scored again.
 		enable_or_disable_boxes(false);
 		yield return new WaitForSeconds(1f);
