@@ -40,10 +40,10 @@ public class DbHelper : MonoBehaviour
         SqliteDatabase sqliteDB = new SqliteDatabase("BrainGames.sqlite");
         string str = string.Concat("SELECT * FROM equation WHERE level = ", level, ";");
         DataTable dataTable = sqliteDB.ExecuteQuery(str);
-        List<Arithmetic_class> arthmetics = new List<Arithmetic_class>();
+        List<Arithmetic_class> arithmeticClasses = new List<Arithmetic_class>();
         foreach (DataRow row in dataTable.Rows)
         {
-            Arithmetic_class myClass = new Arithmetic_class()
+            Arithmetic_class arithmeticClass = new Arithmetic_class()
             {
                 Id = (int)row["qid"],
                 Question = row["question"].ToString(),
@@ -55,8 +55,8 @@ public class DbHelper : MonoBehaviour
                 Level = (int)row["level"],
                 Point = (int)row["point"]
             };
-            arthmetics.Add(myClass);
+            arithmeticClasses.Add(arithmeticClass);
         }
-        return arthmetics;
+        return arithmeticClasses;
     }
 }
